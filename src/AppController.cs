@@ -7,6 +7,7 @@ public class AppController : MonoBehaviour
 	/// </summary>
 	public static bool chartBoostMainMenu=false;
 	public static int inAppCoinsAdded;
+	public static bool PutOffLogs;
 	// Use this for initialization
 	void Start ()
 	{

@@ -23,22 +23,22 @@ public class InAppPurchased : MonoBehaviour
 
     public void Clicked()
     {
-		// Cases 0 to 2 write AppControllerAds.inAppCoinsAdded, case 3 writes
-		// AppController.inAppCoinsAdded, and case 4 writes neither; any other value does nothing.
+		// Cases 0 to 3 write AppController.inAppCoinsAdded and case 4 does not; any other value
+		// does nothing.
 		switch(inappNumber)
 		{
 			case 0:
-			AppControllerAds.inAppCoinsAdded = coins;
+			AppController.inAppCoinsAdded = coins;
            // Requires a scene object named "OpenIAB" carrying InAppBtn, or this throws a null
            // reference.
            GameObject.Find("OpenIAB").GetComponent<InAppBtn>().PurchaseCall("buy_10000_coins");
 				break;
 			case 1:
-			AppControllerAds.inAppCoinsAdded = coins;
+			AppController.inAppCoinsAdded = coins;
            GameObject.Find("OpenIAB").GetComponent<InAppBtn>().PurchaseCall("buy_50000_coins");
 				break;
 			case 2:
-			AppControllerAds.inAppCoinsAdded = coins;
+			AppController.inAppCoinsAdded = coins;
            GameObject.Find("OpenIAB").GetComponent<InAppBtn>().PurchaseCall("buy_100000_coins");
 				break;
 			case 3:

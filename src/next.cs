@@ -25,7 +25,7 @@ public class next : MonoBehaviour {
 		// LoadNextScene is static and runs its coroutine on this instance, so it must be set
 		// before any call.
 		splashInstance=this;
-		AppControllerAds.PutOffLogs=canshowLogs;
+		AppController.PutOffLogs=canshowLogs;
         
 		Invoke("Fun",splashTimer);
 	}

@@ -16,6 +16,16 @@ public class ChapterManager : MonoBehaviour {
 		SceneManager.LoadScene ("Episodes");
 	}
 
+	/// <summary>
+	/// The tutorial runs in Main with the hints on; LevelGenerator clears both flags when it ends.
+	/// </summary>
+	public void StartTutorial()
+	{
+		LevelGenerator.isTutorial = true;
+		LevelGenerator.hintsRequested = true;
+		SceneManager.LoadScene ("Main");
+	}
+
 	public void GoBack(int number)
 	{
 		// Loads by build index, not name.

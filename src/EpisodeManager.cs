@@ -15,8 +15,9 @@ public class EpisodeManager : MonoBehaviour
 
 	void Start()
 	{
-		// A missing key reads 0, so only the first level is playable.
-		int levelsCleared = PlayerPrefs.GetInt ("LevelCleared" + ChapterManager.chapterSelected);
+		// LevelCleared counts levels over all chapters, 60 each; a missing key reads 0, so only the
+		// first level is playable.
+		int levelsCleared = PlayerPrefs.GetInt ("LevelCleared") - ChapterManager.chapterSelected * 60;
 
 		mainTitle.GetComponent<Image> ().sprite = allMainImages [ChapterManager.chapterSelected];
 		mainTitle.transform.GetChild (0).GetComponent <Text>().text = "Level "+ levelsCleared +"/60";

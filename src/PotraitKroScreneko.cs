@@ -31,6 +31,14 @@ public class PotraitKroScreneko : MonoBehaviour {
 
 	}
 
+    /// <summary>
+    /// The consent screen's accept button: saves the consent and goes on as a later start does.
+    /// </summary>
+    public void AcceptConsent() {
+        PlayerPrefs.SetInt("Accepted", 1);
+        OnEnable();
+    }
+
     void test() {
         SceneManager.LoadScene("P-Splash");
     }

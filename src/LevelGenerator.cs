@@ -121,14 +121,7 @@ public class LevelGenerator : MonoBehaviour
         // Case 1 This is the case when the player first visit the level and all prefab and generated 
         if (transform.GetChild(firstRope).transform.childCount == 0)
         {
-            rope1 = Instantiate(ropePrefab);
-            rope1.GetComponent<LineRenderer>().material = LineMaterials();
-            rope1.transform.parent = transform;
-            rope1.transform.localPosition = transform.GetChild(firstRope).transform.localPosition;
-            // DestroyImmediate is needed because SetSiblingIndex and later GetChild calls in this
-            // same frame rely on the old point being gone at once.
-            DestroyImmediate(transform.GetChild(firstRope).gameObject);
-            rope1.transform.SetSiblingIndex(firstRope);
+            rope1 = MakeRope(firstRope);
         }
 
         else
@@ -139,37 +132,52 @@ public class LevelGenerator : MonoBehaviour
             // the additional link.
             if (rope1.GetComponent<Rope>().weigth != null)//check if it has the weigth inside 
             {
-                GameObject _rope = Instantiate(ropePrefab);
-                _rope.GetComponent<LineRenderer>().material = LineMaterials();
-                _rope.transform.parent = rope1.transform.GetChild(0).transform;
-                _rope.transform.localPosition = Vector3.zero;
-                rope1 = _rope;
+                rope1 = MakeNestedRope(rope1);
             }
         }
 
         if (transform.GetChild(SecondRope).transform.childCount == 0)
         {
-            rope2 = Instantiate(ropePrefab);
-            rope2.GetComponent<LineRenderer>().material = LineMaterials();
-            rope2.transform.parent = transform;
-            rope2.transform.localPosition = transform.GetChild(SecondRope).transform.localPosition;
-            DestroyImmediate(transform.GetChild(SecondRope).gameObject);
-            rope2.transform.SetSiblingIndex(SecondRope);
+            rope2 = MakeRope(SecondRope);
         }
         else
         {
             rope2 = transform.GetChild(SecondRope).gameObject;
             if (rope2.GetComponent<Rope>().myWeighter != null)
             {
-                GameObject _rope = Instantiate(ropePrefab);
-                _rope.GetComponent<LineRenderer>().material = LineMaterials();
                 print("Come Here");
-                _rope.transform.parent =rope2.transform.GetChild(0).transform;
-                _rope.transform.localPosition = Vector3.zero;
-                rope2 = _rope;
+                rope2 = MakeNestedRope(rope2);
             }
         }
         HandleRopeGeneration(rope1, rope2);
+    }
+
+    /// <summary>
+    /// Replaces the bare pin at a grid index with a new rope in the same sibling slot.
+    /// </summary>
+    public GameObject MakeRope(int gridNumber)
+    {
+        GameObject rope = Instantiate(ropePrefab);
+        rope.GetComponent<LineRenderer>().material = LineMaterials();
+        rope.transform.parent = transform;
+        rope.transform.localPosition = transform.GetChild(gridNumber).transform.localPosition;
+        // DestroyImmediate is needed because SetSiblingIndex and later GetChild calls in this
+        // same frame rely on the old point being gone at once.
+        DestroyImmediate(transform.GetChild(gridNumber).gameObject);
+        rope.transform.SetSiblingIndex(gridNumber);
+        return rope;
+    }
+
+    /// <summary>
+    /// A new rope nested under the first child of a rope, for an additional link at its pin.
+    /// </summary>
+    public GameObject MakeNestedRope(GameObject rope)
+    {
+        GameObject _rope = Instantiate(ropePrefab);
+        _rope.GetComponent<LineRenderer>().material = LineMaterials();
+        _rope.transform.parent = rope.transform.GetChild(0).transform;
+        _rope.transform.localPosition = Vector3.zero;
+        return _rope;
     }
 
     private void HandleRopeGeneration(GameObject rope1, GameObject rope2)

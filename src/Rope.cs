@@ -11,6 +11,74 @@ public class Rope : MonoBehaviour
     public Weight weigth;
     public Weight myWeighter;
 
+    // One touch grabs one rope: the first whose line the touch began on.
+    static Rope grabbed;
+
+    /// <summary>
+    /// The player's move: a single touch that begins on this rope's line grabs the rope, and when
+    /// it ends over another pin of the grid the rope is pulled onto that pin. While hints are
+    /// requested only the hinted rope and pin are taken.
+    /// </summary>
+    void Update()
+    {
+        if (!UtilityAds.isTouched())
+        {
+            return;
+        }
+        Vector2 touch = UtilityAds.getWorldPositionVector2();
+        if (UtilityAds.getTouched_Phase2D(0) == TouchPhase.Began && grabbed == null && weigth != null
+            && UtilityAds.is2dColliderFound_underWorldPositionVector2D(touch, GetComponent<EdgeCollider2D>())
+            && (!LevelGenerator.hintsRequested || Grid().GetComponent<LevelGenerator>().CorrectStartPackage(gameObject)))
+        {
+            grabbed = this;
+        }
+        else if (UtilityAds.getTouched_Phase2D(0) == TouchPhase.Ended && grabbed == this)
+        {
+            grabbed = null;
+            PullOnto(touch);
+        }
+    }
+
+    /// <summary>
+    /// The line A -> C becomes A -> B -> C, where B is the pin under the point, other than A and C;
+    /// the move is recorded for undo.
+    /// </summary>
+    void PullOnto(Vector2 point)
+    {
+        Transform grid = Grid();
+        LevelGenerator generator = grid.GetComponent<LevelGenerator>();
+        for (int i = 0; i < grid.childCount; i++)
+        {
+            GameObject pin = grid.GetChild(i).gameObject;
+            if (i == GetCustomSiblingIndex() || i == weigth.GetComponent<Rope>().GetCustomSiblingIndex()
+                || !UtilityAds.is2dColliderFound_underWorldPositionVector2D(point, pin.GetComponent<CircleCollider2D>()))
+            {
+                continue;
+            }
+            if (LevelGenerator.hintsRequested && !generator.CorrectEndPackage(pin))
+            {
+                return;
+            }
+            Rope newRope = (pin.transform.childCount == 0 ? generator.MakeRope(i) : generator.MakeNestedRope(pin)).GetComponent<Rope>();
+            LevelManager.AddNewMove(new Move { OldPoint = gameObject, OldPointWeight = weigth.gameObject, NewPoint = newRope.gameObject });
+            newRope.weigth = weigth;
+            weigth.GetComponent<Rope>().myWeighter = newRope.GetComponent<Weight>();
+            weigth = newRope.GetComponent<Weight>();
+            newRope.myWeighter = GetComponent<Weight>();
+            SetLinePosition();
+            newRope.GenerateRope();
+            if (LevelGenerator.hintsRequested && LevelGenerator.hintCounter < LevelGenerator.hintStartPoint.Length - 1)
+            {
+                generator.ShowHintWait();
+            }
+            else if (LevelGenerator.hintsRequested)
+            {
+                generator.StopHints();
+            }
+            return;
+        }
+    }
+
     /// <summary>
     /// draws the new rope from this pin to its weigth
     /// </summary>
@@ -33,6 +101,11 @@ public class Rope : MonoBehaviour
     bool IsNested()
     {
         return transform.parent.parent != null;
+    }
+
+    Transform Grid()
+    {
+        return IsNested() ? transform.parent.parent.parent : transform.parent;
     }
 
     /// <summary>
@@ -82,7 +155,7 @@ public class Rope : MonoBehaviour
     /// </summary>
     public void DestroyAllLinks()
     {
-        Transform grid = IsNested() ? transform.parent.parent.parent : transform.parent;
+        Transform grid = Grid();
         Weight myWeight = GetComponent<Weight>();
         for (int i = 0; i < grid.childCount; i++)
         {

@@ -301,9 +301,9 @@ public class LevelGenerator : MonoBehaviour
             for (int j = 0; j < subChildAL.Count; j++)
             {
                 int subChildNumber = (int)subChildAL[j];
-                // Checks the first end against each in-between point in turn, recursing further
-                // toward number1. The first match is enough and stops the search.
-                isLinkCpmplete = GetGridValues(number1, subChildNumber);
+                // Each in-between point is tried in turn: the first end must link to it and it to the
+                // second end, recursing over the points between. The first match stops the search.
+                isLinkCpmplete = GetGridValues(number1, subChildNumber) && GetGridValues(subChildNumber, number2);
                 if (isLinkCpmplete)
                 {
                     break;

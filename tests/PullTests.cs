@@ -106,5 +106,8 @@ public class PullTests : GameTest
         Assert.False(generator.GetGridValues(0, 10));
         Play("click Undo", "drag 0 0.5 0 1");
         Assert.True(generator.GetGridValues(0, 10));
+
+        OpenLevel(4);
+        Assert.False(Grid().GetComponent<LevelGenerator>().GetGridValues(0, 24));
     }
 }

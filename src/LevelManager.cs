@@ -149,7 +149,11 @@ public class LevelManager : MonoBehaviour
                 GetComponent<AudioSource>().Play();
             }
 
-            // Needs at least one recorded move; popping an empty stack throws.
+            // With no recorded move there is nothing to undo.
+            if (allMovesmade.Count == 0)
+            {
+                return;
+            }
             Move move = allMovesmade.Pop();
 
             // A point whose grandparent is null gets a fresh weight at the same local position and

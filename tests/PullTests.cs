@@ -52,6 +52,7 @@ public class PullTests : GameTest
     {
         Prefs(0, 3);
         OpenLevel(3);
+        Grid().GetComponent<LevelManager>().GetPreviousMove();
         Play("drag 2 2 1 1");
         Assert.Contains("link 10-14\ntarget", Play("click Undo", "show"));
         Assert.Equal(0, Grid().GetChild(6).childCount);

@@ -141,8 +141,7 @@ public class UtilityAds : MonoBehaviour{
 		}
 		if (ScreenOrientationType == landscape) {
 			Screen.orientation = ScreenOrientation.LandscapeLeft;
-			// Landscape also uses the portrait 0.5625 aspect.
-			Camera.main.aspect = 0.5625f;
+			Camera.main.aspect = 1.7777778f;
 		}
 	}
 }

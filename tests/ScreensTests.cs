@@ -132,12 +132,14 @@ public class ScreensTests : GameTest
     }
 
     [Fact]
-    public void PortraitSettingsSetTheAspect()
+    public void OrientationSettingsSetTheAspect()
     {
         Host.Start();
         Camera.main.aspect = 1;
         UtilityAds.MobileSettings(UtilityAds.potrait);
         Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
         Assert.Equal(0.5625f, Camera.main.aspect);
+        UtilityAds.MobileSettings(UtilityAds.landscape);
+        Assert.Equal(16f / 9f, Camera.main.aspect);
     }
 }

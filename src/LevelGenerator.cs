@@ -464,7 +464,7 @@ public class LevelGenerator : MonoBehaviour
                 return true;
             }
         }//package check
-        else if (testObj.GetComponent<Rope>().GetComponent<Rope>().GetCustomSiblingIndex() == myStartObject)
+        else if (testObj.GetComponent<Rope>().GetComponent<Rope>().GetCustomSiblingIndex() == myStartObject && testObj.GetComponent<Rope>().weigth != null)
         {
             //uper check
             if (testObj.GetComponent<Rope>().weigth.gameObject == transform.GetChild(myLastObject).gameObject)
@@ -496,7 +496,7 @@ public class LevelGenerator : MonoBehaviour
                 return true ;
             }
         }//package check
-        else if (testObj.GetComponent<Rope>().GetComponent<Rope>().GetCustomSiblingIndex() == myLastObject)
+        else if (testObj.GetComponent<Rope>().GetComponent<Rope>().GetCustomSiblingIndex() == myLastObject && testObj.GetComponent<Rope>().weigth != null)
         {
             //uper check
             if (testObj.GetComponent<Rope>().weigth.gameObject == transform.GetChild(myStartObject).gameObject)

@@ -75,6 +75,7 @@ public class PullTests : GameTest
         Prefs(20, 3);
         OpenLevel(3);
         Play("click Hint", "wait 1.1");
+        Assert.False(Grid().GetComponent<LevelGenerator>().CorrectStartPackage(Grid().GetChild(14).gameObject));
         string refused = Play("drag 2 2 1 2", "show");
         Assert.Contains("link 10-14\ntarget", refused);
         Assert.Contains("hand", refused);

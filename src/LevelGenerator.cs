@@ -65,8 +65,8 @@ public class LevelGenerator : MonoBehaviour
             curtain.SetActive(false);
             Invoke("ShowHints", 1f);
         }
-        // Order matters: ReadHintsFile and the delayed target drawing read levelSelected after
-        // ReadFile may have raised it in the tutorial.
+        // Only ReadFile moves on one line in the tutorial; the hints and target readers keep
+        // levelSelected.
         ReadFile(LevelGenerationData);
         ReadHintsFile();
         Invoke("ReadLevelCompletionFileForTarget", 0.5f);
@@ -87,13 +87,14 @@ public class LevelGenerator : MonoBehaviour
 
         // As The Tutorial is also started fromt the EPisode manager level 0 , so actual first level will start from 1
         //this will ensure that level generation should generate level 1 , but the completion will start from level 0
+        int generationLine = EpisodeManager.levelSelected;
         if (isTutorial)
         {
-            EpisodeManager.levelSelected++;
+            generationLine++;
         }
-        print(EpisodeManager.levelSelected + " -------");
+        print(generationLine + " -------");
         // Line N of the asset describes level N; a level index past the last line throws.
-        string[] lineSeperatorCommanSeperated = lineSeparator[EpisodeManager.levelSelected].Split(',');
+        string[] lineSeperatorCommanSeperated = lineSeparator[generationLine].Split(',');
 
         for (int i = 0; i < lineSeperatorCommanSeperated.Length; i++)
         {

@@ -92,8 +92,8 @@ public class PullTests : GameTest
     {
         Prefs(0, 0);
         Host.Start();
-        Assert.Contains("hand 1.00 4.00", Play(ToMenu, "click Tutorial", "wait 1", "show"));
-        Assert.Contains("scene: MainMenu", Play("drag 1 4 1 3", "wait 3", "show"));
+        Assert.Contains("target 0-6\ntarget 6-10\nhand 0.00 1.00", Play(ToMenu, "click Tutorial", "wait 1", "show"));
+        Assert.Contains("scene: MainMenu", Play("drag 0 1 1 1", "wait 3", "show"));
         Assert.False(LevelGenerator.isTutorial || LevelGenerator.hintsRequested);
     }
 

@@ -102,8 +102,8 @@ public class ScreensTests : GameTest
         string bought = Play("click Hint", "show");
         Assert.Contains("Coins 5,", bought);
         Assert.DoesNotContain("hand", bought);
-        Assert.Contains("hand 1.00 4.00", Play("wait 1", "show"));
-        Assert.Contains("hand 1.00 3.00", Play("wait 0.4", "show"));
+        Assert.Contains("hand 0.00 1.00", Play("wait 1", "show"));
+        Assert.Contains("hand 2.00 1.00", Play("wait 0.4", "show"));
 
         LevelGenerator.hintsRequested = false;
         OpenLevel(2);

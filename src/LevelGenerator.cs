@@ -186,7 +186,7 @@ public class LevelGenerator : MonoBehaviour
         // The link is kept on both sides: the first rope's weight is the second, and the second
         // knows the first as its weighter.
         rope1.GetComponent<Rope>().weigth = rope2.GetComponent<Weight>();
-        rope2.GetComponent<Rope>().myWeighter = rope1.GetComponent<Weight>(); ;
+        rope2.GetComponent<Rope>().myWeighter = rope1.GetComponent<Weight>();
         
 
         rope1.GetComponent<Rope>().GenerateRope();
@@ -465,7 +465,7 @@ public class LevelGenerator : MonoBehaviour
                 return true;
             }
         }//package check
-        else if (testObj.GetComponent<Rope>().GetComponent<Rope>().GetCustomSiblingIndex() == myStartObject && testObj.GetComponent<Rope>().weigth != null)
+        else if (testObj.GetComponent<Rope>().GetCustomSiblingIndex() == myStartObject && testObj.GetComponent<Rope>().weigth != null)
         {
             //uper check
             if (testObj.GetComponent<Rope>().weigth.gameObject == transform.GetChild(myLastObject).gameObject)
@@ -497,7 +497,7 @@ public class LevelGenerator : MonoBehaviour
                 return true ;
             }
         }//package check
-        else if (testObj.GetComponent<Rope>().GetComponent<Rope>().GetCustomSiblingIndex() == myLastObject && testObj.GetComponent<Rope>().weigth != null)
+        else if (testObj.GetComponent<Rope>().GetCustomSiblingIndex() == myLastObject && testObj.GetComponent<Rope>().weigth != null)
         {
             //uper check
             if (testObj.GetComponent<Rope>().weigth.gameObject == transform.GetChild(myStartObject).gameObject)
@@ -536,7 +536,7 @@ public class LevelGenerator : MonoBehaviour
                 return true;
             }
         }
-        else if (testObj.GetComponent<Rope>().GetComponent<Rope>().GetCustomSiblingIndex() == myEndObject)
+        else if (testObj.GetComponent<Rope>().GetCustomSiblingIndex() == myEndObject)
         {
             return true;
         }
@@ -582,7 +582,7 @@ public class LevelGenerator : MonoBehaviour
             for (int i = _colStart; i < _colEnd; i++)
             {
                 ColInBetween.Add(i);
-                RowInBetween.Add(row1); ;
+                RowInBetween.Add(row1);
                 int newGridNumber = 5 * row1 + i;
                 indexes.Add(newGridNumber);
             }
@@ -686,7 +686,7 @@ public class LevelGenerator : MonoBehaviour
             for (int i = _colStart; i < _colEnd; i++)
             {
                 ColInBetween.Add(i);
-                RowInBetween.Add(row1); ;
+                RowInBetween.Add(row1);
                 int newGridNumber = 5 * row1 + i;
                 indexes.Add(newGridNumber);
             }

@@ -160,7 +160,7 @@ public class LevelManager : MonoBehaviour
             // sibling index, so index-based lookups find it in its old slot.
             if (move.NewPoint.transform.parent.parent == null)//caz in this case there is no previous links(old point is initially on default). So there is no links for this point first wala scene
             {
-                GameObject go = Instantiate(weightPrefab) as GameObject;
+                GameObject go = Instantiate(weightPrefab);
                 go.transform.parent = transform;
                 go.transform.localPosition = move.NewPoint.transform.localPosition;
                 go.transform.SetSiblingIndex(move.NewPoint.transform.GetSiblingIndex());

@@ -23,7 +23,7 @@ public class PotraitKroScreneko : MonoBehaviour {
             }
 
         }
-		Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Application.targetFrameRate = 60;
 		// Sets the camera aspect from the reduced screen ratio, e.g. 1080x1920 gives 0.5625.
 		Vector2 ratio = AspectRatio.GetAspectRatio (Screen.width, Screen.height);

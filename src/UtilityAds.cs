@@ -134,7 +134,7 @@ public class UtilityAds : MonoBehaviour{
 	public static string landscape="landscape";
 	public static void MobileSettings(string ScreenOrientationType)
 	{
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		if (ScreenOrientationType == potrait) {
 			Screen.orientation = ScreenOrientation.Portrait;
 			Camera.main.aspect = 0.5625f;

@@ -263,8 +263,6 @@ public class LevelGenerator : MonoBehaviour
 
         // Grid number n is child n of this object, so the children's order must match the level
         // data numbering.
-        GameObject gameObject1 = transform.GetChild(number1).gameObject;
-        GameObject gameObject2 = transform.GetChild(number2).gameObject;
         // A point with no children has no rope built, so it cannot be part of any link.
         if (transform.GetChild(number1).childCount == 0 || transform.GetChild(number2).childCount == 0)
         {

@@ -53,22 +53,22 @@ public class LevelManager : MonoBehaviour
 
     public static bool AreChildsInSameLine(int number1, int number2, int number3)//for 3 lines
     {
-        int roundNumber1 = 0;
+        int rowNumber1 = 0;
         int columnNumber1 = 0;
-        int roundNumber2 = 0;
+        int rowNumber2 = 0;
         int columnNumber2 = 0;
-        int roundNumber3 = 0;
+        int rowNumber3 = 0;
         int columnNumber3 = 0;
 
         // Indexes are row-major on a five-column grid: 7 is row 1, column 2.
-        roundNumber1 = number1 / 5;
+        rowNumber1 = number1 / 5;
         columnNumber1 = number1 % 5;
-        roundNumber2 = number2 / 5;
+        rowNumber2 = number2 / 5;
         columnNumber2 = number2 % 5;
-        roundNumber3 = number3 / 5;
+        rowNumber3 = number3 / 5;
         columnNumber3 = number3 % 5;
 
-        if (roundNumber1 == roundNumber2 && roundNumber1 == roundNumber3)//row
+        if (rowNumber1 == rowNumber2 && rowNumber1 == rowNumber3)//row
         {
             return true;
         }
@@ -80,7 +80,7 @@ public class LevelManager : MonoBehaviour
 
         // Diagonal only if every pair differs by the same number of rows as columns, e.g. 0, 6, 12
         // sit at rows 0, 1, 2 and columns 0, 1, 2.
-        if (Mathf.Abs(roundNumber1 - roundNumber2) == Mathf.Abs(columnNumber1 - columnNumber2) && Mathf.Abs(roundNumber1 - roundNumber3) == Mathf.Abs(columnNumber1 - columnNumber3) && Mathf.Abs(roundNumber2 - roundNumber3) == Mathf.Abs(columnNumber2 - columnNumber3))//diagnols
+        if (Mathf.Abs(rowNumber1 - rowNumber2) == Mathf.Abs(columnNumber1 - columnNumber2) && Mathf.Abs(rowNumber1 - rowNumber3) == Mathf.Abs(columnNumber1 - columnNumber3) && Mathf.Abs(rowNumber2 - rowNumber3) == Mathf.Abs(columnNumber2 - columnNumber3))//diagnols
         {
             return true;
         }
@@ -92,18 +92,18 @@ public class LevelManager : MonoBehaviour
     public static bool AreChildsInSameLine(int number1, int number2)//for 2 lines
     {
 
-        int roundNumber1 = 0;
+        int rowNumber1 = 0;
         int columnNumber1 = 0;
-        int roundNumber2 = 0;
+        int rowNumber2 = 0;
         int columnNumber2 = 0;
 
 
-        roundNumber1 = number1 / 5;
+        rowNumber1 = number1 / 5;
         columnNumber1 = number1 % 5;
-        roundNumber2 = number2 / 5;
+        rowNumber2 = number2 / 5;
         columnNumber2 = number2 % 5;
-        Debug.Log(roundNumber1 + "    " + columnNumber1 + "    " + roundNumber2 + "    " + columnNumber2 + "     ");
-        if (roundNumber1 == roundNumber2)//row
+        Debug.Log(rowNumber1 + "    " + columnNumber1 + "    " + rowNumber2 + "    " + columnNumber2 + "     ");
+        if (rowNumber1 == rowNumber2)//row
         {
             Debug.Log("Same Rowsss");
             return true;
@@ -117,7 +117,7 @@ public class LevelManager : MonoBehaviour
 
         // Two points always share a line with themselves; equal indexes return true at the row
         // test.
-        if (Mathf.Abs(roundNumber1 - roundNumber2) == Mathf.Abs(columnNumber1 - columnNumber2))//diagnols
+        if (Mathf.Abs(rowNumber1 - rowNumber2) == Mathf.Abs(columnNumber1 - columnNumber2))//diagnols
         {
             Debug.Log("Diagonals or Anti Diagonals");
             return true;

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// The player's jobs, played through the host's scenes with its typed commands. Every test starts
+/// Plays the game through the host's scenes with its typed commands. Every test starts
 /// with prefs of its own and the game's static flags as a new start has them.
 /// </summary>
 public abstract class GameTest

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The jobs of the screens around the board.
+/// The screens around the board and their buttons.
 /// </summary>
 public class ScreensTests : GameTest
 {
